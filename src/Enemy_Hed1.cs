@@ -8,8 +8,8 @@ public class Enemy_Hed1 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		enemy_main = (transform.root).gameObject;
-		// Finds the body part by its path under this zombie's root.
-		zonbi = GameObject.Find(enemy_main.name + "/zonbi");
+		// Finds the body part under this zombie's own root, since every zombie has the same name.
+		zonbi = enemy_main.transform.FindChild("zonbi").gameObject;
 		game_main = GameObject.Find("game_main");
 	
 
