@@ -338,15 +338,18 @@ namespace UnityEngine
 		{
 			foreach (var b in objects.SelectMany(g => g.components).OfType<Rigidbody>().ToList())
 				b.transform.position += b.velocity * Time.deltaTime;
-			var cs = objects.SelectMany(g => g.components).OfType<Collider>().ToList();
+			var cs = objects.SelectMany(g => g.components).OfType<Collider>()
+				.Select(c => (c, root: c.transform.root, at: c.transform.position)).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++)
-					if (cs[i].transform.root != cs[j].transform.root
-						&& (cs[i].transform.position - cs[j].transform.position).magnitude < cs[i].radius + cs[j].radius)
-						now.Add((cs[i], cs[j]));
+					if (cs[i].root != cs[j].root && (cs[i].at - cs[j].at).magnitude < cs[i].c.radius + cs[j].c.radius)
+						now.Add((cs[i].c, cs[j].c));
 			foreach (var p in now)
-				Meet(p, touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter", !touching.Contains(p));
+			{
+				bool enter = !touching.Contains(p);
+				Meet(p, enter ? "OnTriggerEnter" : "OnTriggerStay", enter);
+			}
 			foreach (var p in touching.Where(p => !now.Contains(p) && objects.Contains(p.Item1.gameObject) && objects.Contains(p.Item2.gameObject)))
 				Meet(p, "OnTriggerExit", false);
 			touching = now;
