@@ -48,8 +48,8 @@ public class Enemy_Spon : MonoBehaviour {
 			Vector3 r = new Vector3(0,Random.value*360,0);
 			instance.transform.Rotate (r);
 		}
-		GameObject test = Instantiate(enemy, transform.position,transform.rotation)as GameObject;
-		test.GetComponent<Enemy_Main> ().act = true;
+		GameObject chaser = Instantiate(enemy, transform.position,transform.rotation)as GameObject;
+		chaser.GetComponent<Enemy_Main> ().act = true;
 
 	}
 	void Update () {

@@ -72,9 +72,9 @@ public class Title : MonoBehaviour {
 // オブジェクトの配置とオブジェクトの削除.
         if (spon_count == 0)
         {
-        var bullet = Instantiate(chary, spon.transform.position, spon.transform.rotation) as GameObject;
+        var instance = Instantiate(chary, spon.transform.position, spon.transform.rotation) as GameObject;
         // Each copy is removed after 3 seconds so spawned objects do not pile up.
-        Destroy(bullet, 3);
+        Destroy(instance, 3);
         }
         // Spawns once every 25 frames, counting 0 to 24.
         spon_count = (spon_count+1)%25;
