@@ -68,7 +68,7 @@ public class Title : MonoBehaviour {
             spon_x = -1;
         }
 // オブジェクトを配置する座標を移動.
-        spon.transform.position += new Vector3(0.3f*(float)spon_x, 0, 0); 
+        spon.transform.position += new Vector3(0.3f*spon_x, 0, 0); 
 // オブジェクトの配置とオブジェクトの削除.
         if (spon_count == 0)
         {
